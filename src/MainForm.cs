@@ -277,8 +277,8 @@ namespace ImageAcquisition
             int lineCount = KeywordBox.Lines.Length;
             if (lineCount > 100)
             {
-                KeywordBox.Select(KeywordBox.GetFirstCharIndexFromLine(100), KeywordBox.GetFirstCharIndexFromLine(lineCount - 1));
-                KeywordBox.SelectedText = "";
+                // Keeps the first 100 lines without the line break after the hundredth.
+                KeywordBox.Text = string.Join("\r\n", KeywordBox.Lines, 0, 100);
             }
         }
 
