@@ -26,6 +26,7 @@ if [ -z "${DISPLAY:-}" ]; then
     export DISPLAY=:87
     Xvfb "$DISPLAY" -screen 0 1280x1024x24 > /dev/null 2>&1 &
     PIDS+=($!)
+    until [ -S /tmp/.X11-unix/X87 ]; do kill -0 "${PIDS[-1]}"; sleep 0.2; done
 fi
 
 STAND_IN_PORT=8766 STAND_IN_SEARCH_LIMIT=1 python3 "$ROOT/stubs/stand_in.py" > "$RUN/limited.log" &
