@@ -14,7 +14,8 @@ namespace ImageAcquisition
             List<string> pass_list = new List<string>();
             foreach (string line in text.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
             {
-                if (line.Trim() != "") pass_list.Add(line.Trim());
+                string entry = line.Trim();
+                if (entry != "") pass_list.Add(entry);
             }
             return pass_list;
         }

@@ -23,15 +23,24 @@ namespace ImageAcquisition.Tests
         private MainForm form;
         private string save_folder;
 
-        [SetUp]
-        public void SetUp()
+        private string pass_list_url;
+
+        [OneTimeSetUp]
+        public void ReadPassListUrl()
         {
             // Under the runner the settings read the runner's own config: the licence address is
             // taken from the program's App.config, which is this assembly's config.
             ExeConfigurationFileMap map = new ExeConfigurationFileMap { ExeConfigFilename = typeof(MainFormTests).Assembly.Location + ".config" };
             Configuration config = ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None);
             ClientSettingsSection section = (ClientSettingsSection)config.GetSection("applicationSettings/ImageAcquisition.Properties.Settings");
-            Settings.Default["PassListUrl_Cfg"] = section.Settings.Get("PassListUrl_Cfg").Value.ValueXml.InnerText;
+            pass_list_url = section.Settings.Get("PassListUrl_Cfg").Value.ValueXml.InnerText;
+        }
+
+        [SetUp]
+        public void SetUp()
+        {
+            // TearDown's Reload drops the address, so each test sets it again.
+            Settings.Default["PassListUrl_Cfg"] = pass_list_url;
             dialogs = new DialogAnswerer();
             save_folder = Path.Combine(Path.GetTempPath(), "ia-save-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(save_folder);
