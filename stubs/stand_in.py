@@ -168,9 +168,11 @@ class Handler(BaseHTTPRequestHandler):
 def main():
     mimetypes.add_type("image/webp", ".webp")
     mimetypes.add_type("image/bmp", ".bmp")
+    # The certificates come first, so that the port answers only once they are whole.
+    tls_context = make_certificates()
     server = ThreadingHTTPServer(("127.0.0.1", PORT), Handler)
     server.daemon_threads = True
-    server.tls_context = make_certificates()
+    server.tls_context = tls_context
     print("stand-in listening on 127.0.0.1:%d (search limit %s)" % (PORT, SEARCH_LIMIT or "none"), flush=True)
     try:
         server.serve_forever()

@@ -270,7 +270,7 @@ namespace ImageAcquisition.Tests
         }
 
         [Test]
-        [Ignore("Debian's Mono 6.8 throws Win32Exception from Process.Start with an address and starts no opener")]
+        [Ignore("Debian's Mono 6.8 gives up before xdg-open: Process.Start with an address throws Win32Exception")]
         public void ManualOpensThroughTheSystemOpener()
         {
             // A stand-in xdg-open first on PATH records the address that it is handed.
