@@ -17,7 +17,7 @@ ln -sf /usr/bin/chromedriver "$EXE_DIR/chromedriver"
 python3 "$ROOT/stubs/stand_in.py" >> "${STAND_IN_LOG:-/dev/stdout}" &
 SERVER=$!
 trap 'kill $SERVER 2>/dev/null || true' EXIT
-until [ -f "$ROOT/stubs/certs/host.pem" ] && (exec 3<>"/dev/tcp/127.0.0.1/$STAND_IN_PORT") 2>/dev/null; do
+until (exec 3<>"/dev/tcp/127.0.0.1/$STAND_IN_PORT") 2>/dev/null; do
     kill -0 $SERVER
     sleep 0.2
 done
