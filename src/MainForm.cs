@@ -277,8 +277,9 @@ namespace ImageAcquisition
             int lineCount = KeywordBox.Lines.Length;
             if (lineCount > 100)
             {
-                // Keeps the first 100 lines without the line break after the hundredth.
-                KeywordBox.Text = string.Join("\r\n", KeywordBox.Lines, 0, 100);
+                // Keeps the first 100 lines and the line break after the hundredth, caret at the end.
+                KeywordBox.Text = string.Join("\r\n", KeywordBox.Lines, 0, 100) + "\r\n";
+                KeywordBox.Select(KeywordBox.TextLength, 0);
             }
         }
 

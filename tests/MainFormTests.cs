@@ -1,5 +1,4 @@
 using System;
-using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -23,24 +22,9 @@ namespace ImageAcquisition.Tests
         private MainForm form;
         private string save_folder;
 
-        private string pass_list_url;
-
-        [OneTimeSetUp]
-        public void ReadPassListUrl()
-        {
-            // Under the runner the settings read the runner's own config: the licence address is
-            // taken from the program's App.config, which is this assembly's config.
-            ExeConfigurationFileMap map = new ExeConfigurationFileMap { ExeConfigFilename = typeof(MainFormTests).Assembly.Location + ".config" };
-            Configuration config = ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None);
-            ClientSettingsSection section = (ClientSettingsSection)config.GetSection("applicationSettings/ImageAcquisition.Properties.Settings");
-            pass_list_url = section.Settings.Get("PassListUrl_Cfg").Value.ValueXml.InnerText;
-        }
-
         [SetUp]
         public void SetUp()
         {
-            // TearDown's Reload drops the address, so each test sets it again.
-            Settings.Default["PassListUrl_Cfg"] = pass_list_url;
             dialogs = new DialogAnswerer();
             save_folder = Path.Combine(Path.GetTempPath(), "ia-save-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(save_folder);
@@ -203,10 +187,13 @@ namespace ImageAcquisition.Tests
             form = Ui.Open();
             TextBox keywords = Ui.Find<TextBox>(form, "KeywordBox");
 
-            keywords.Text = string.Join("\r\n", Enumerable.Range(1, 150).Select(i => "kw" + i));
-            Assert.That(keywords.Lines, Is.EqualTo(Enumerable.Range(1, 100).Select(i => "kw" + i)));
-            keywords.Text = string.Join("\r\n", Enumerable.Range(1, 101).Select(i => "kw" + i));
-            Assert.That(keywords.Lines.Length, Is.EqualTo(100));
+            // Typed past line 100: each line break and keyword goes in where the caret stands.
+            keywords.Text = string.Join("\r\n", Enumerable.Range(1, 100).Select(i => "kw" + i));
+            keywords.Select(keywords.TextLength, 0);
+            keywords.SelectedText = "\r\nkw101";
+            keywords.SelectedText = "\r\nkw102";
+            Assert.That(keywords.Text, Is.EqualTo(string.Join("\r\n", Enumerable.Range(1, 100).Select(i => "kw" + i)) + "\r\n"));
+            Assert.That(keywords.SelectionStart, Is.EqualTo(keywords.TextLength));
 
             Ui.Find<Button>(form, "KwClrButton").PerformClick();
             Assert.That(keywords.Text, Is.EqualTo(""));

@@ -21,6 +21,13 @@ cp -r "$ROOT/tests/bin/Release/net48" "$RUN/bin"
 # own process and domain, so it is the entry assembly: it stands beside the tests, and start.sh
 # links chromedriver there.
 cp -r "${NUGET_PACKAGES:-$HOME/.nuget/packages}/nunit.consolerunner/3.16.3/tools/." "$RUN/bin"
+# The settings read the runner's config: it becomes the program's own, with the runner's runtime.
+python3 - "$RUN/bin" <<'PY'
+import sys, xml.etree.ElementTree as ET
+program = ET.parse(sys.argv[1] + "/ImageAcquisition.Tests.dll.config")
+program.getroot().append(ET.parse(sys.argv[1] + "/nunit3-console.exe.config").find("runtime"))
+program.write(sys.argv[1] + "/nunit3-console.exe.config", "utf-8", True)
+PY
 
 if [ -z "${DISPLAY:-}" ]; then
     export DISPLAY=:87
