@@ -188,11 +188,12 @@ namespace ImageAcquisition.Tests
             TextBox keywords = Ui.Find<TextBox>(form, "KeywordBox");
 
             // Typed past line 100: each line break and keyword goes in where the caret stands.
-            keywords.Text = string.Join("\r\n", Enumerable.Range(1, 100).Select(i => "kw" + i));
+            string hundred = string.Join("\r\n", Enumerable.Range(1, 100).Select(i => "kw" + i));
+            keywords.Text = hundred;
             keywords.Select(keywords.TextLength, 0);
             keywords.SelectedText = "\r\nkw101";
             keywords.SelectedText = "\r\nkw102";
-            Assert.That(keywords.Text, Is.EqualTo(string.Join("\r\n", Enumerable.Range(1, 100).Select(i => "kw" + i)) + "\r\n"));
+            Assert.That(keywords.Text, Is.EqualTo(hundred + "\r\n"));
             Assert.That(keywords.SelectionStart, Is.EqualTo(keywords.TextLength));
 
             Ui.Find<Button>(form, "KwClrButton").PerformClick();
