@@ -147,117 +147,121 @@ namespace ImageAcquisition
                     ChromeDriver driver = new ChromeDriver(Path.GetDirectoryName(Assembly.GetEntryAssembly().Location) , options);
                     short lr_sw = 1;
                     bool abort_flag = false;
-                    foreach (string keyword in strList)
-                    {
-                        // lr_sw starts at 1 and is flipped before use, so the first keyword uses
-                        // GOOGLE_URL[0] and later ones alternate. Keywords 1, 2 and 3 use indices
-                        // 0, 1 and 0.
-                        lr_sw ^= SWITCH_FLAG;
-                        driver.Url = GOOGLE_URL[lr_sw] + keyword + urlAttach;
-                        int success_num = 0;
-                        int img_element = 0;
-                        // At most 100 result slots are tried per keyword, so fewer than img_num
-                        // images may be saved.
-                        while ((success_num < img_num) && (img_element < 100)) {
-                            img_element++;
-                            int loop_cnt = 0;
-                            bool w_flag = false;
-                            // Only the first result gets retries, up to 30 one-second waits while
-                            // the results page loads. For later results one failed click ends this
-                            // loop with w_flag still false, which finishes the keyword.
-                            while (true) {
-                                try {
-                                    driver.FindElementByXPath("//*[@id='islrg']/div[1]/div[" + img_element + "]/a[1]").Click();
-                                    w_flag = true;
-                                    break;
-                                }
-                                catch (Exception) {
-                                    // A failed click with the reCAPTCHA status element present
-                                    // aborts every remaining keyword, not just this one.
+                    try {
+                        foreach (string keyword in strList)
+                        {
+                            // lr_sw starts at 1 and is flipped before use, so the first keyword uses
+                            // GOOGLE_URL[0] and later ones alternate. Keywords 1, 2 and 3 use indices
+                            // 0, 1 and 0.
+                            lr_sw ^= SWITCH_FLAG;
+                            driver.Url = GOOGLE_URL[lr_sw] + Uri.EscapeDataString(keyword) + urlAttach;
+                            int success_num = 0;
+                            int img_element = 0;
+                            // At most 100 result slots are tried per keyword, so fewer than img_num
+                            // images may be saved.
+                            while ((success_num < img_num) && (img_element < 100)) {
+                                img_element++;
+                                int loop_cnt = 0;
+                                bool w_flag = false;
+                                // Only the first result gets retries, up to 30 one-second waits while
+                                // the results page loads. For later results one failed click ends this
+                                // loop with w_flag still false, which finishes the keyword.
+                                while (true) {
                                     try {
-                                        driver.FindElementByXPath("//*[@id='recaptcha-accessible-status']");
-                                        MessageBox.Show(this, "\"" + keyword + "\"の処理中にエラーが発生しました。\r\n" +
-                                                              "「reCAPTCHA による確認」により処理を中断しました。\r\n" +
-                                                              "時間をおいて再度試してください。",
-                                                              "エラー#0001", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                                        abort_flag = true;
+                                        driver.FindElementByXPath("//*[@id='islrg']/div[1]/div[" + img_element + "]/a[1]").Click();
+                                        w_flag = true;
                                         break;
                                     }
                                     catch (Exception) {
-                                        if ((img_element > 1) || (++loop_cnt > 30)) {
+                                        // A failed click with the reCAPTCHA status element present
+                                        // aborts every remaining keyword, not just this one.
+                                        try {
+                                            driver.FindElementByXPath("//*[@id='recaptcha-accessible-status']");
+                                            MessageBox.Show(this, "\"" + keyword + "\"の処理中にエラーが発生しました。\r\n" +
+                                                                  "「reCAPTCHA による確認」により処理を中断しました。\r\n" +
+                                                                  "時間をおいて再度試してください。",
+                                                                  "エラー#0001", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                            abort_flag = true;
                                             break;
                                         }
-                                        if (Wait_Timer(1)) { break; }
+                                        catch (Exception) {
+                                            if ((img_element > 1) || (++loop_cnt > 30)) {
+                                                break;
+                                            }
+                                            if (Wait_Timer(1)) { break; }
+                                        }
                                     }
                                 }
-                            }
-                            if (!w_flag) break;
-                            // Gives the preview panel 3 seconds to load before its image src is
-                            // read.
-                            if (Wait_Timer(3)) break;
+                                if (!w_flag) break;
+                                // Gives the preview panel 3 seconds to load before its image src is
+                                // read.
+                                if (Wait_Timer(3)) break;
 
-                            string img_src = "";
-                            loop_cnt = 0;
-                            string img_ext_temp = "";
-                            while (true) {
-                                try {
-                                    img_src = driver.FindElementByXPath("//*[@id='Sva75c']/div/div/div[3]/div[2]/c-wiz/div[1]/div[1]/div/div[2]/a/img").GetAttribute("src");
-                                    // Takes the text from the last '.' to the end as the
-                                    // extension. A src with no '.' makes Substring throw, and a
-                                    // tail longer than 5 characters is rejected. Both count as a
-                                    // failed attempt, giving 4 attempts in all.
-                                    img_ext_temp = img_src.Substring(img_src.LastIndexOf("."), img_src.Length - img_src.LastIndexOf("."));
-                                    if (img_ext_temp.Length > 5) throw new Exception();
-                                    break;
-                                }
-                                catch (Exception) {
-                                    if (++loop_cnt > 3) {
-                                        break;
-                                    }
-                                    if (Wait_Timer(1)) { break; }
-                                }
-                            }
-
-                            // If every attempt failed, img_ext_temp is empty or the rejected tail,
-                            // so ImgJudge returns false and nothing is downloaded.
-                            if (ImgJudge(imgExtFlag, img_ext_temp)) {
+                                string img_src = "";
                                 loop_cnt = 0;
-                                while (img_src != "") {
-                                    Task<string> TaskWebReq = WebReq.GetData(keyword, img_src, s_path);
+                                string img_ext_temp = "";
+                                while (true) {
                                     try {
-                                        // The log line is the text returned by GetData followed by
-                                        // the image src.
-                                        LogBox.Text += TaskWebReq.Result + "(" + img_src + ")を保存しました。\r\n";
-                                        success_num++;
+                                        img_src = driver.FindElementByXPath("//*[@id='Sva75c']/div/div/div[3]/div[2]/c-wiz/div[1]/div[1]/div/div[2]/a/img").GetAttribute("src");
+                                        // Takes the text from the last '.' to the end as the
+                                        // extension. A src with no '.' makes Substring throw, and a
+                                        // tail longer than 5 characters is rejected. Both count as a
+                                        // failed attempt, giving 4 attempts in all.
+                                        img_ext_temp = img_src.Substring(img_src.LastIndexOf("."), img_src.Length - img_src.LastIndexOf("."));
+                                        if (img_ext_temp.Length > 5) throw new Exception();
                                         break;
                                     }
                                     catch (Exception) {
-                                        // Each retry starts a fresh request, and .Result rethrows
-                                        // a failed task's error. After 6 failed attempts the image
-                                        // is skipped and not counted.
-                                        if (++loop_cnt > 5) {
+                                        if (++loop_cnt > 3) {
                                             break;
                                         }
                                         if (Wait_Timer(1)) { break; }
                                     }
                                 }
-                            }
-                        }
-                        if (abort_flag) break;
-                        if (success_num > 0) {
-                            LogBox.Text += "【" + keyword + "】の画像を" + success_num + "枚取得しました。\r\n";
-                        }
-                        else {
-                            LogBox.Text += "【" + keyword + "】の画像はみつかりませんでした。\r\n";
-                        }
 
-                        // The interval also runs after the last keyword. A Stop during any wait
-                        // ends the keyword loop, and the code below still runs: it restores the
-                        // controls, quits the browser and writes the log.
-                        if (Wait_Timer(s_timer)) break;
+                                // If every attempt failed, img_ext_temp is empty or the rejected tail,
+                                // so ImgJudge returns false and nothing is downloaded.
+                                if (ImgJudge(imgExtFlag, img_ext_temp)) {
+                                    loop_cnt = 0;
+                                    while (img_src != "") {
+                                        Task<string> TaskWebReq = WebReq.GetData(keyword, img_src, s_path);
+                                        try {
+                                            // The log line is the text returned by GetData followed by
+                                            // the image src.
+                                            LogBox.Text += TaskWebReq.Result + "(" + img_src + ")を保存しました。\r\n";
+                                            success_num++;
+                                            break;
+                                        }
+                                        catch (Exception) {
+                                            // Each retry starts a fresh request, and .Result rethrows
+                                            // a failed task's error. After 6 failed attempts the image
+                                            // is skipped and not counted.
+                                            if (++loop_cnt > 5) {
+                                                break;
+                                            }
+                                            if (Wait_Timer(1)) { break; }
+                                        }
+                                    }
+                                }
+                            }
+                            if (abort_flag) break;
+                            if (success_num > 0) {
+                                LogBox.Text += "【" + keyword + "】の画像を" + success_num + "枚取得しました。\r\n";
+                            }
+                            else {
+                                LogBox.Text += "【" + keyword + "】の画像はみつかりませんでした。\r\n";
+                            }
+
+                            // The interval also runs after the last keyword. A Stop during any wait
+                            // ends the keyword loop, and the code below still runs: it restores the
+                            // controls, quits the browser and writes the log.
+                            if (Wait_Timer(s_timer)) break;
+                        }
                     }
-                    ControlSwitch(STOP);
-                    driver.Quit();
+                    finally {
+                        ControlSwitch(STOP);
+                        driver.Quit();
+                    }
                     // LogBox was cleared at the start, so each run appends only its own lines.
                     if (LogChk.Checked) LogResult(s_path, s_code);
                     MessageBox.Show(this, "処理を終了しました。", "処理の終了", MessageBoxButtons.OK, MessageBoxIcon.None);
@@ -286,9 +290,11 @@ namespace ImageAcquisition
 
         private void KeywordBox_TextChanged(object sender, EventArgs e) {
             int rcnt = KeywordBox.Lines.Length;
-            if (rcnt > 100) {
+            // A cut that leaves only the hundredth line's break stops here: an empty SelectedText
+            // would raise TextChanged again without end.
+            if ((rcnt > 100) && (KeywordBox.GetFirstCharIndexFromLine(100) < KeywordBox.TextLength)) {
                 KeywordBox.Select(KeywordBox.GetFirstCharIndexFromLine(100),
-                                    KeywordBox.GetFirstCharIndexFromLine(rcnt - 1));
+                                    KeywordBox.TextLength - KeywordBox.GetFirstCharIndexFromLine(100));
                 KeywordBox.SelectedText = "";
             }
         }
@@ -380,6 +386,7 @@ namespace ImageAcquisition
                 MessageBox.Show(this, "お使いのパソコンでは、ご利用できません。",
                                 "ご利用不可", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 this.Close();
+                return;
             }
             else if (ntv < 9200) {
                 ServicePointManager.SecurityProtocol |= SecurityProtocolType.Tls11;
@@ -405,7 +412,7 @@ namespace ImageAcquisition
                                               "アプリケーションを再起動してください。",
                                               "エラー#0000", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         this.Close();
-                        break;
+                        return;
                     }
                 }
             }
@@ -500,9 +507,9 @@ namespace ImageAcquisition
                     if ((pass_level & PASSLV_NML) != 0) {
                         TimerSetBox.Value = Properties.Settings.Default.IntervalTimer_Cfg;
                         TimerSetBox.Enabled = true;
-                        ImgNumSetBox.Value = Properties.Settings.Default.ImgNum_Cfg;
-                        // Value is set before Maximum is lowered. NumericUpDown clamps Value to
-                        // the new Maximum, so a stored count of up to 50 becomes 10.
+                        // Maximum may be 10 already, so a stored count of up to 50 is held to 10
+                        // before Value is set and Maximum is lowered.
+                        ImgNumSetBox.Value = Math.Min(Properties.Settings.Default.ImgNum_Cfg, 10);
                         ImgNumSetBox.Maximum = 10;
                         ImgNumSetBox.Enabled = true;
                         BrowserChk.Checked = Properties.Settings.Default.BrowserChk_Cfg;
@@ -523,8 +530,8 @@ namespace ImageAcquisition
                     if ((pass_level & PASSLV_TOP) != 0) {
                         TimerSetBox.Value = Properties.Settings.Default.IntervalTimer_Cfg;
                         TimerSetBox.Enabled = true;
-                        ImgNumSetBox.Value = Properties.Settings.Default.ImgNum_Cfg;
                         ImgNumSetBox.Maximum = 50;
+                        ImgNumSetBox.Value = Properties.Settings.Default.ImgNum_Cfg;
                         ImgNumSetBox.Enabled = true;
                         ImgTypeChkJpg.Checked = Properties.Settings.Default.JpgChk_Cfg;
                         ImgTypeChkPng.Checked = Properties.Settings.Default.PngChk_Cfg;

@@ -119,129 +119,135 @@ namespace ImageAcquisition
                     // keyword goes to GOOGLE_URL[0] and later keywords alternate: keywords 1, 2, 3
                     // use indexes 0, 1, 0.
                     short website_type = SWITCH_FLAG;
-                    foreach (string keyword in keyword_list)
+                    try
                     {
-                        website_type ^= SWITCH_FLAG;
-
-                        string check_url = GOOGLE_URL[website_type] + keyword + fliter_temp;
-
-                        driver.Url = check_url;
-
-                        int acq_counter = 0;
-
-                        int img_counter = 0;
-                        // At most 100 result tiles are tried per keyword, even if fewer than
-                        // acqimg_num images were saved.
-                        while (acq_counter < acqimg_num && img_counter < 100)
+                        foreach (string keyword in keyword_list)
                         {
-                            img_counter++;
+                            website_type ^= SWITCH_FLAG;
 
-                            int wait_flag = 0;
-                            bool loop_flag = false;
-                            while (true)
+                            string check_url = GOOGLE_URL[website_type] + Uri.EscapeDataString(keyword) + fliter_temp;
+
+                            driver.Url = check_url;
+
+                            int acq_counter = 0;
+
+                            int img_counter = 0;
+                            // At most 100 result tiles are tried per keyword, even if fewer than
+                            // acqimg_num images were saved.
+                            while (acq_counter < acqimg_num && img_counter < 100)
                             {
-                                try
+                                img_counter++;
+
+                                int wait_flag = 0;
+                                bool loop_flag = false;
+                                while (true)
                                 {
-                                    // The XPath selects the img_counter-th tile, counting from 1.
-                                    driver.FindElementByXPath("//*[@id='islrg']/div[1]/div[" + img_counter.ToString() + "]/a[1]").Click();
-                                    loop_flag = true;
-                                    break;
-                                }
-                                catch(Exception)
-                                {
-                                    // A failed click is checked against the reCAPTCHA element. If
-                                    // it is found, the whole run is abandoned, and the abort flag
-                                    // also skips the per-keyword summary.
                                     try
                                     {
-                                        driver.FindElementByXPath("//*[@id='recaptcha-accessible-status']");
-                                        MessageBox.Show(this, "\"" + keyword + "\"の処理中にエラーが発生しました。\r\n「reCAPTCHA による確認」により処理を中断しました。\r\n時間をおいて再度試してください。", "エラー#0001", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                                        abort_flag = true;
+                                        // The XPath selects the img_counter-th tile, counting from 1.
+                                        driver.FindElementByXPath("//*[@id='islrg']/div[1]/div[" + img_counter.ToString() + "]/a[1]").Click();
+                                        loop_flag = true;
+                                        break;
+                                    }
+                                    catch(Exception)
+                                    {
+                                        // A failed click is checked against the reCAPTCHA element. If
+                                        // it is found, the whole run is abandoned, and the abort flag
+                                        // also skips the per-keyword summary.
+                                        try
+                                        {
+                                            driver.FindElementByXPath("//*[@id='recaptcha-accessible-status']");
+                                            MessageBox.Show(this, "\"" + keyword + "\"の処理中にエラーが発生しました。\r\n「reCAPTCHA による確認」により処理を中断しました。\r\n時間をおいて再度試してください。", "エラー#0001", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                            abort_flag = true;
+                                            break;
+                                        }
+                                        catch (Exception)
+                                        {
+                                            // Only the first tile may wait for the page to load, for
+                                            // up to 30 one-second tries; for later tiles a missing
+                                            // element ends this keyword, because loop_flag stays
+                                            // false.
+                                            if (img_counter > 1 || ++wait_flag > 30) break;
+                                            if (Wait_Timer(1)) break;
+                                        }
+                                    }
+                                }
+                                if (abort_flag) break;
+                                // This is also reached when Stop ends the wait above. stop_flag stays
+                                // set, so the next Wait_Timer call returns true after one second and
+                                // the keyword loop ends.
+                                if (!loop_flag) break;
+                                // Gives the preview three seconds to load before the page source is
+                                // read.
+                                if (Wait_Timer(3)) break;
+
+                                string get_url_temp = "";
+                                wait_flag = 0;
+                                string img_ext_temp = "";
+                                while (true)
+                                {
+                                    try
+                                    {
+                                        string data = driver.PageSource;
+
+                                        get_url_temp = AngleParse.HtmlParse(data);
+                                    
+                                        img_ext_temp = get_url_temp.Substring(get_url_temp.LastIndexOf("."), get_url_temp.Length - get_url_temp.LastIndexOf("."));
+
+                                        // A tail longer than 5 characters, such as one with a query
+                                        // string, counts as a parse failure and is retried up to 10
+                                        // times.
+                                        if (img_ext_temp.Length > 5) throw new Exception();
+
                                         break;
                                     }
                                     catch (Exception)
                                     {
-                                        // Only the first tile may wait for the page to load, for
-                                        // up to 30 one-second tries; for later tiles a missing
-                                        // element ends this keyword, because loop_flag stays
-                                        // false.
-                                        if (img_counter > 1 || ++wait_flag > 30) break;
+                                        if (++wait_flag > 10) break;
                                         if (Wait_Timer(1)) break;
+                                    }
+                                }
+
+                                // If parsing never succeeded, img_ext_temp is empty or too long, so
+                                // ImgJudge returns false and the tile is skipped.
+                                if (ImgJudge(img_ext, img_ext_temp))
+                                {
+                                    wait_flag = 0;
+                                    while (get_url_temp != "")
+                                    {
+                                        // A new request is made on each try. task.Result blocks, and a
+                                        // failed task throws into the catch, so there are at most 6
+                                        // tries.
+                                        Task<string> task = WebReq.GetData(keyword, get_url_temp, file_path);
+
+                                        try
+                                        {
+                                            LogBox.Text += task.Result + "(" + get_url_temp + ")を保存しました。\r\n";
+                                            acq_counter++;
+                                            break;
+                                        }
+                                        catch (Exception)
+                                        {
+                                            if (++wait_flag > 5) break;
+                                            if (Wait_Timer(1)) break;
+                                        }
                                     }
                                 }
                             }
                             if (abort_flag) break;
-                            // This is also reached when Stop ends the wait above. stop_flag stays
-                            // set, so the next Wait_Timer call returns true after one second and
-                            // the keyword loop ends.
-                            if (!loop_flag) break;
-                            // Gives the preview three seconds to load before the page source is
-                            // read.
-                            if (Wait_Timer(3)) break;
 
-                            string get_url_temp = "";
-                            wait_flag = 0;
-                            string img_ext_temp = "";
-                            while (true)
-                            {
-                                try
-                                {
-                                    string data = driver.PageSource;
+                            if (acq_counter > 0) LogBox.Text += "【" + keyword + "】の画像を" + acq_counter + "枚取得しました。\r\n";
+                            else LogBox.Text += "【" + keyword + "】の画像はみつかりませんでした。\r\n";
 
-                                    get_url_temp = AngleParse.HtmlParse(data);
-                                    
-                                    img_ext_temp = get_url_temp.Substring(get_url_temp.LastIndexOf("."), get_url_temp.Length - get_url_temp.LastIndexOf("."));
-
-                                    // A tail longer than 5 characters, such as one with a query
-                                    // string, counts as a parse failure and is retried up to 10
-                                    // times.
-                                    if (img_ext_temp.Length > 5) throw new Exception();
-
-                                    break;
-                                }
-                                catch (Exception)
-                                {
-                                    if (++wait_flag > 10) break;
-                                    if (Wait_Timer(1)) break;
-                                }
-                            }
-
-                            // If parsing never succeeded, img_ext_temp is empty or too long, so
-                            // ImgJudge returns false and the tile is skipped.
-                            if (ImgJudge(img_ext, img_ext_temp))
-                            {
-                                wait_flag = 0;
-                                while (get_url_temp != "")
-                                {
-                                    // A new request is made on each try. task.Result blocks, and a
-                                    // failed task throws into the catch, so there are at most 6
-                                    // tries.
-                                    Task<string> task = WebReq.GetData(keyword, get_url_temp, file_path);
-
-                                    try
-                                    {
-                                        LogBox.Text += task.Result + "(" + get_url_temp + ")を保存しました。\r\n";
-                                        acq_counter++;
-                                        break;
-                                    }
-                                    catch (Exception)
-                                    {
-                                        if (++wait_flag > 5) break;
-                                        if (Wait_Timer(1)) break;
-                                    }
-                                }
-                            }
+                            // The interval is also waited after the last keyword.
+                            if (Wait_Timer(interval_num)) break;
                         }
-                        if (abort_flag) break;
-
-                        if (acq_counter > 0) LogBox.Text += "【" + keyword + "】の画像を" + acq_counter + "枚取得しました。\r\n";
-                        else LogBox.Text += "【" + keyword + "】の画像はみつかりませんでした。\r\n";
-
-                        // The interval is also waited after the last keyword.
-                        if (Wait_Timer(interval_num)) break;
                     }
-                    ControlSwitch(STOP);
-                    driver.Quit();
+                    finally
+                    {
+                        ControlSwitch(STOP);
+                        driver.Quit();
+                    }
                     if(LogChk.Checked)LogResult(file_path, file_code);
                     MessageBox.Show(this, "処理を終了しました。", "処理の終了", MessageBoxButtons.OK, MessageBoxIcon.None);
                 }
@@ -384,6 +390,7 @@ namespace ImageAcquisition
             {
                 MessageBox.Show(this, "お使いのパソコンでは、ご利用できません。", "ご利用不可", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 Close();
+                return;
             }
             else if(osVer < 9200)
             {
@@ -422,7 +429,7 @@ namespace ImageAcquisition
                     {
                         MessageBox.Show(this, "起動時の初期化に失敗しました。\r\nアプリケーションを再起動してください。", "エラー#0000", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         Close();
-                        break;
+                        return;
                     }
                 }
             }
@@ -533,8 +540,9 @@ namespace ImageAcquisition
                         TimerSetBox.Value = Settings.Default.IntervalTimer_Cfg;
                         TimerSetBox.Enabled = true;
 
-                        ImgNumSetBox.Value = Settings.Default.ImgNum_Cfg;
-                        // The normal level allows up to 10 images per keyword.
+                        // The normal level allows up to 10 images per keyword. Maximum may be 10
+                        // already, so a count stored at the top level is held to 10 first.
+                        ImgNumSetBox.Value = Math.Min(Settings.Default.ImgNum_Cfg, 10);
                         ImgNumSetBox.Maximum = 10;
                         ImgNumSetBox.Enabled = true;
 
@@ -556,10 +564,10 @@ namespace ImageAcquisition
                         TimerSetBox.Value = Settings.Default.IntervalTimer_Cfg;
                         TimerSetBox.Enabled = true;
 
-                        ImgNumSetBox.Value = Settings.Default.ImgNum_Cfg;
                         // The top level allows up to 50 images and unlocks the format and filter
-                        // settings.
+                        // settings. Maximum is raised before the stored count is set.
                         ImgNumSetBox.Maximum = 50;
+                        ImgNumSetBox.Value = Settings.Default.ImgNum_Cfg;
                         ImgNumSetBox.Enabled = true;
 
                         ImgTypeChkJpg.Checked = Settings.Default.JpgChk_Cfg;

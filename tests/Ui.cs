@@ -9,7 +9,8 @@ namespace ImageAcquisition.Tests
     /// <summary>
     /// Answers the modal dialogs that the form opens while a test waits on it: a message box is
     /// recorded as "caption: text" and closed, any other dialog goes to Answer. Each tick also runs
-    /// Tick, so that a test can act during a run.
+    /// Tick, so that a test can act during a run. An exception that reaches the message loop is
+    /// recorded as "exception: its type".
     /// </summary>
     public sealed class DialogAnswerer : IDisposable
     {
@@ -36,10 +37,17 @@ namespace ImageAcquisition.Tests
                 }
             };
             timer.Start();
+            Application.ThreadException += RecordException;
+        }
+
+        private void RecordException(object sender, System.Threading.ThreadExceptionEventArgs e)
+        {
+            Messages.Add("exception: " + e.Exception.GetType().Name);
         }
 
         public void Dispose()
         {
+            Application.ThreadException -= RecordException;
             timer.Dispose();
         }
     }
