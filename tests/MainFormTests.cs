@@ -76,10 +76,17 @@ namespace ImageAcquisition.Tests
         public void StartUpRefusesOldWindows()
         {
             Environment.SetEnvironmentVariable("IMAGEACQUISITION_WINDOWS_BUILD", "7599");
+            int list_requests = LicenceListRequests();
             form = Ui.Open();
 
             Assert.That(dialogs.Messages, Is.EqualTo(new[] { "ご利用不可: お使いのパソコンでは、ご利用できません。" }));
             Assert.That(form.IsDisposed || !form.Visible, Is.True);
+            Assert.That(LicenceListRequests(), Is.EqualTo(list_requests));
+        }
+
+        private static int LicenceListRequests()
+        {
+            return File.ReadAllLines(Environment.GetEnvironmentVariable("STAND_IN_LOG")).Count(l => l.EndsWith(" /passlist"));
         }
 
         [Test]
@@ -98,7 +105,7 @@ namespace ImageAcquisition.Tests
         public void ImageRunSavesMatchesAndLogsMisses()
         {
             form = Ui.Open();
-            string[] log = StartRun("cat\r\nzzz");
+            string[] log = StartRun("cat\r\nC#");
 
             Assert.That(Directory.GetFiles(save_folder).Select(Path.GetFileName), Is.EqualTo(new[] { "cat.png" }));
             Assert.That(File.ReadAllBytes(Path.Combine(save_folder, "cat.png")).Take(4), Is.EqualTo(new byte[] { 0x89, 0x50, 0x4E, 0x47 }));
@@ -106,13 +113,23 @@ namespace ImageAcquisition.Tests
             {
                 "cat.png(http://127.0.0.1:8765/images/cat_on_sofa.png)を保存しました。",
                 "【cat】の画像を1枚取得しました。",
-                "【zzz】の画像はみつかりませんでした。",
+                "【C#】の画像はみつかりませんでした。",
             }));
             Assert.That(dialogs.Messages, Is.EqualTo(new[] { "処理の終了: 処理を終了しました。" }));
             Assert.That(Ui.Find<Button>(form, "StartButton").Enabled, Is.True);
             string server_log = File.ReadAllText(Environment.GetEnvironmentVariable("STAND_IN_LOG"));
             StringAssert.Contains("www.google.com /search?q=cat&tbm=isch&tbs=sur:fmc\n", server_log);
-            StringAssert.Contains("www.google.co.jp /search?q=zzz&tbm=isch&tbs=sur:fmc\n", server_log);
+            StringAssert.Contains("www.google.co.jp /search?q=C%23&tbm=isch&tbs=sur:fmc\n", server_log);
+
+            // The browser closed during the interval: the next keyword fails, and the run still
+            // gives back the controls and ends ChromeDriver.
+            dialogs.Tick = () =>
+            {
+                if (form.LogBox.Text.Contains("【")) foreach (Process browser in Process.GetProcessesByName("chromium")) browser.Kill();
+            };
+            Assert.Catch(() => StartRun("cat\r\nzzz"));
+            Assert.That(Ui.Find<Button>(form, "StartButton").Enabled, Is.True);
+            Assert.That(Process.GetProcessesByName("chromedriver"), Is.Empty);
         }
 
         [Test]
