@@ -264,7 +264,8 @@ namespace ImageAcquisition
                     }
                     // LogBox was cleared at the start, so each run appends only its own lines.
                     if (LogChk.Checked) LogResult(s_path, s_code);
-                    MessageBox.Show(this, "処理を終了しました。", "処理の終了", MessageBoxButtons.OK, MessageBoxIcon.None);
+                    // A window closed during the run has nothing left to show the message on.
+                    if (!IsDisposed) MessageBox.Show(this, "処理を終了しました。", "処理の終了", MessageBoxButtons.OK, MessageBoxIcon.None);
                 }
             }
         }
@@ -439,6 +440,8 @@ namespace ImageAcquisition
         }
 
         private void MainForm_FormClosing(object sender, FormClosingEventArgs e) {
+            // A run under way stops at its next wait and quits the browser.
+            stop_flag = true;
             // Settings are saved only at a non-zero level. At level 0 the controls hold forced
             // defaults that LOAD sets again anyway.
             if (pass_level != 0) {

@@ -249,7 +249,8 @@ namespace ImageAcquisition
                         driver.Quit();
                     }
                     if(LogChk.Checked)LogResult(file_path, file_code);
-                    MessageBox.Show(this, "処理を終了しました。", "処理の終了", MessageBoxButtons.OK, MessageBoxIcon.None);
+                    // A window closed during the run has nothing left to show the message on.
+                    if (!IsDisposed) MessageBox.Show(this, "処理を終了しました。", "処理の終了", MessageBoxButtons.OK, MessageBoxIcon.None);
                 }
             }
         }
@@ -459,6 +460,8 @@ namespace ImageAcquisition
 
         private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
+            // A run under way stops at its next wait and quits the browser.
+            stop_flag = true;
             // At level 0 the controls hold the LOAD defaults, so nothing is written and the stored
             // settings survive.
             if(pass_level != 0)

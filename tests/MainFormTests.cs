@@ -173,6 +173,18 @@ namespace ImageAcquisition.Tests
             Assert.That(log.Where(l => l != ""), Is.EqualTo(new[] { "【zzz】の画像はみつかりませんでした。" }));
             Assert.That(dialogs.Messages, Is.EqualTo(new[] { "処理の終了: 処理を終了しました。" }));
             Assert.That(Directory.GetFiles(save_folder), Is.Empty);
+
+            // Closing the window during a run ends it as Stop does, and ChromeDriver with it.
+            form = Ui.Open();
+            watch.Restart();
+            dialogs.Tick = () =>
+            {
+                if (!form.IsDisposed && watch.Elapsed.TotalSeconds > 8) form.Close();
+            };
+            StartRun("zzz\r\ncat");
+
+            Assert.That(watch.Elapsed.TotalSeconds, Is.LessThan(25));
+            Assert.That(Process.GetProcessesByName("chromedriver"), Is.Empty);
         }
 
         [Test]
