@@ -175,6 +175,7 @@ namespace ImageAcquisition.Tests
             Assert.That(Directory.GetFiles(save_folder), Is.Empty);
 
             // Closing the window during a run ends it as Stop does, and ChromeDriver with it.
+            form.Close();
             form = Ui.Open();
             watch.Restart();
             dialogs.Tick = () =>
