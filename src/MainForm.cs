@@ -90,23 +90,23 @@ namespace ImageAcquisition
                     // Each filter array is indexed by its combo box's SelectedIndex, so entry
                     // order must match the designer item lists. For example, license 1 with size 2
                     // gives "&tbm=isch&tbs=sur:fmc,isz:m".
-                    string fliter_temp = FILTER_IMG[LicenseFilterBox.SelectedIndex];
+                    string filter_temp = FILTER_IMG[LicenseFilterBox.SelectedIndex];
 
                     if (SIZE_IMG[SizeFilterBox.SelectedIndex] != "")
                     {
-                        if (fliter_temp == "") fliter_temp = SIZE_IMG[SizeFilterBox.SelectedIndex];
-                        else fliter_temp += ("," + SIZE_IMG[SizeFilterBox.SelectedIndex]);
+                        if (filter_temp == "") filter_temp = SIZE_IMG[SizeFilterBox.SelectedIndex];
+                        else filter_temp += ("," + SIZE_IMG[SizeFilterBox.SelectedIndex]);
                     }
 
                     if (TYPE_IMG[TypeFilterBox.SelectedIndex] != "")
                     {
-                        if (fliter_temp == "") fliter_temp = TYPE_IMG[TypeFilterBox.SelectedIndex];
-                        else fliter_temp += ("," + TYPE_IMG[TypeFilterBox.SelectedIndex]);
+                        if (filter_temp == "") filter_temp = TYPE_IMG[TypeFilterBox.SelectedIndex];
+                        else filter_temp += ("," + TYPE_IMG[TypeFilterBox.SelectedIndex]);
                     }
 
                     // tbm=isch is always added, and tbs only when some filter is set.
-                    if (fliter_temp == "") fliter_temp = "&tbm=isch";
-                    else fliter_temp = "&tbm=isch&tbs=" + fliter_temp;
+                    if (filter_temp == "") filter_temp = "&tbm=isch";
+                    else filter_temp = "&tbm=isch&tbs=" + filter_temp;
 
                     ChromeOptions opt = new ChromeOptions();
                     opt.AddArgument("--incognito");
@@ -125,7 +125,7 @@ namespace ImageAcquisition
                         {
                             website_type ^= SWITCH_FLAG;
 
-                            string check_url = GOOGLE_URL[website_type] + Uri.EscapeDataString(keyword) + fliter_temp;
+                            string check_url = GOOGLE_URL[website_type] + Uri.EscapeDataString(keyword) + filter_temp;
 
                             driver.Url = check_url;
 
