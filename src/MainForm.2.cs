@@ -293,9 +293,9 @@ namespace ImageAcquisition
             int rcnt = KeywordBox.Lines.Length;
             // A cut that leaves only the hundredth line's break stops here: an empty SelectedText
             // would raise TextChanged again without end.
-            if ((rcnt > 100) && (KeywordBox.GetFirstCharIndexFromLine(100) < KeywordBox.TextLength)) {
-                KeywordBox.Select(KeywordBox.GetFirstCharIndexFromLine(100),
-                                    KeywordBox.TextLength - KeywordBox.GetFirstCharIndexFromLine(100));
+            if ((rcnt > KeywordGet.KEYWORD_MAX) && (KeywordBox.GetFirstCharIndexFromLine(KeywordGet.KEYWORD_MAX) < KeywordBox.TextLength)) {
+                KeywordBox.Select(KeywordBox.GetFirstCharIndexFromLine(KeywordGet.KEYWORD_MAX),
+                                    KeywordBox.TextLength - KeywordBox.GetFirstCharIndexFromLine(KeywordGet.KEYWORD_MAX));
                 KeywordBox.SelectedText = "";
             }
         }

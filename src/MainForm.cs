@@ -282,10 +282,10 @@ namespace ImageAcquisition
         private void KeywordBox_TextChanged(object sender, EventArgs e)
         {
             int lineCount = KeywordBox.Lines.Length;
-            if (lineCount > 100)
+            if (lineCount > KeywordGet.KEYWORD_MAX)
             {
                 // Keeps the first 100 lines and the line break after the hundredth, caret at the end.
-                KeywordBox.Text = string.Join("\r\n", KeywordBox.Lines, 0, 100) + "\r\n";
+                KeywordBox.Text = string.Join("\r\n", KeywordBox.Lines, 0, KeywordGet.KEYWORD_MAX) + "\r\n";
                 KeywordBox.Select(KeywordBox.TextLength, 0);
             }
         }
