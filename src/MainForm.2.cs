@@ -375,10 +375,9 @@ namespace ImageAcquisition
 
         private void MainForm_Load(object sender, EventArgs e) {
             ManagementClass mc = new ManagementClass("Win32_OperatingSystem");
-            ManagementObjectCollection moc = mc.GetInstances();
             int ntv = 0;
             // Only the last instance's BuildNumber is kept.
-            foreach (ManagementObject mo in moc) {
+            foreach (ManagementObject mo in mc.GetInstances()) {
                 ntv = Convert.ToInt32(mo["BuildNumber"]);
             }
             // Builds below 7600 are refused. Builds below 9200 get TLS 1.1 and 1.2 added to the

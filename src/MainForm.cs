@@ -125,9 +125,7 @@ namespace ImageAcquisition
                         {
                             website_type ^= SWITCH_FLAG;
 
-                            string check_url = GOOGLE_URL[website_type] + Uri.EscapeDataString(keyword) + filter_temp;
-
-                            driver.Url = check_url;
+                            driver.Url = GOOGLE_URL[website_type] + Uri.EscapeDataString(keyword) + filter_temp;
 
                             int acq_counter = 0;
 
@@ -188,9 +186,7 @@ namespace ImageAcquisition
                                 {
                                     try
                                     {
-                                        string data = driver.PageSource;
-
-                                        get_url_temp = AngleParse.HtmlParse(data);
+                                        get_url_temp = AngleParse.HtmlParse(driver.PageSource);
                                     
                                         img_ext_temp = get_url_temp.Substring(get_url_temp.LastIndexOf("."), get_url_temp.Length - get_url_temp.LastIndexOf("."));
 
@@ -376,11 +372,10 @@ namespace ImageAcquisition
         private void MainForm_Load(object sender, EventArgs e)
         {
             ManagementClass os = new ManagementClass("Win32_OperatingSystem");
-            ManagementObjectCollection osgroup = os.GetInstances();
 
             int osVer = 0;
             // The build number is taken from the last instance returned.
-            foreach (ManagementObject mo in osgroup)
+            foreach (ManagementObject mo in os.GetInstances())
             {
                 osVer = Convert.ToInt32(mo["BuildNumber"]);
             }
@@ -401,12 +396,9 @@ namespace ImageAcquisition
 
             string encrypted = Settings.Default.Password_Cfg;
 
-            string MYNAME = "© 2020 mellevia";
-            string APACHE = "This software includes the work that is distributed in the Apache License 2.0";
-
             Version_MenuItem.Text = "バージョン:" + VERSION;
-            Copyright_MenuItem.Text = MYNAME;
-            Apache_MenuItem.Text = APACHE;
+            Copyright_MenuItem.Text = "© 2020 mellevia";
+            Apache_MenuItem.Text = "This software includes the work that is distributed in the Apache License 2.0";
 
             string decrypted = "";
 
